@@ -23,6 +23,24 @@ namespace EldeVio.Tests
 			Assert.False(Directory.Exists(Path.Combine(_scratch, "EldeVio")));
 		}
 
+		[Fact]
+		public void FailedExtractionIsReportedOnTheConsoleAndLogged()
+		{
+			// A plain file where the temp folder should be makes the extraction fail
+			string blocker = Path.Combine(_scratch, "EldeVio");
+			Directory.CreateDirectory(_scratch);
+			File.WriteAllText(blocker, string.Empty);
+			var expected = Assert.ThrowsAny<IOException>(() => Directory.CreateDirectory(blocker));
+
+			int exitCode;
+			string output = Run(out exitCode, "/install");
+
+			Assert.NotEqual(0, exitCode);
+			Assert.Contains(expected.Message, output);
+			Assert.Contains(expected.GetType().FullName + ": " + expected.Message, ReadLog());
+			Assert.Contains("ExecutableEmbeddedResourceExtractor.DeploySupportingExecutables", ReadLog());
+		}
+
 		// Runs EldeVio.exe as a user would, from a folder without the libraries it embeds
 		private string Run(out int exitCode, params string[] args)
 		{
