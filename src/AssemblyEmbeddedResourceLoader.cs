@@ -32,12 +32,16 @@ namespace EldeVio
 
 		private static Assembly GetAssembly(string dllName)
 		{
-			if (!_loadedAssemblies.ContainsKey(dllName))
+			// The runtime may resolve on several threads at once
+			lock (_loadedAssemblies)
 			{
-				LoadAssembly(dllName);
-			}
+				if (!_loadedAssemblies.ContainsKey(dllName))
+				{
+					LoadAssembly(dllName);
+				}
 
-			return _loadedAssemblies[dllName];
+				return _loadedAssemblies[dllName];
+			}
 		}
 
 		private static void LoadAssembly(string dllName)

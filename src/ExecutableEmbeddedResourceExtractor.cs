@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Reflection;
+using System.Diagnostics;
 using SDS.Client.Framework.ServiceManagement;
 using SDS.Client.Framework.Helpers;
 using SDSFolders=Altatec.SDS.Common.SDSFolderLocator;
@@ -10,10 +11,10 @@ namespace EldeVio
 	static class ExecutableEmbeddedResourceExtractor
 	{
 		/// <summary>
-		/// Fixed name under the user's temp folder, so concurrent instances share and may delete
-		/// each other's files.
+		/// One folder per process under the user's temp folder, so concurrent instances neither
+		/// overwrite nor delete each other's files.
 		/// </summary>
-		private static readonly string _tempDirectoryPath = Path.Combine(Path.GetTempPath(), "EldeVio");
+		private static readonly string _tempDirectoryPath = Path.Combine(Path.GetTempPath(), "EldeVio", Process.GetCurrentProcess().Id.ToString());
 
 		public static void DeploySupportingExecutables()
 		{

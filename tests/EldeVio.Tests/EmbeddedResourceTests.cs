@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using SDS.Client.Framework.Helpers;
@@ -13,7 +14,7 @@ namespace EldeVio.Tests
 		{
 			ExecutableEmbeddedResourceExtractor.DeploySupportingExecutables();
 
-			string folder = Path.Combine(Path.GetTempPath(), "EldeVio");
+			string folder = Path.Combine(Path.GetTempPath(), "EldeVio", Process.GetCurrentProcess().Id.ToString());
 			Assert.Equal(Path.Combine(folder, PatchHelper.HandleExeName), PatchHelper.HandleExePath);
 			Assert.Equal(Path.Combine(folder, ServiceManager.ServiceInstallerFilename), ServiceManager.ServiceInstallerPath);
 			Assert.Equal(File.ReadAllBytes(PatchHelper.HandleExeName), File.ReadAllBytes(PatchHelper.HandleExePath));

@@ -20,7 +20,7 @@ namespace EldeVio.Tests
 				Assert.Contains("Starting in command line mode", text);
 				Assert.Contains("/install /quiet", text);
 			}
-			Assert.False(Directory.Exists(Path.Combine(_scratch, "EldeVio")));
+			Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(_scratch, "EldeVio")));
 		}
 
 		[Fact]
