@@ -1,4 +1,3 @@
-using SDS.Client.Framework;
 using System;
 using System.Collections.Generic;
 using System.IO;

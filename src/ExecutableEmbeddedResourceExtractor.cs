@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Diagnostics;
 using SDS.Client.Framework.ServiceManagement;
 using SDS.Client.Framework.Helpers;
-using SDSFolders=Altatec.SDS.Common.SDSFolderLocator;
 namespace EldeVio
 {
 	static class ExecutableEmbeddedResourceExtractor

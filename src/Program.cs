@@ -1,13 +1,11 @@
 using SDS.Client.Framework;
 using System;
 using System.Windows;
-using System.Diagnostics;
 using Altatec.SDS.Client.Installation.UI.CommandLine;
 using Altatec.SDS.Applications.Common.ConsoleMode;
 using Altatec.SDS.Client.Installation.UI;
 using Altatec.SDS.Applications.Common.Exceptions;
 using SDSFolders=Altatec.SDS.Common.SDSFolderLocator;
-using Altatec.SDS.Common;
 namespace EldeVio
 {
 	public static class Program
