@@ -33,7 +33,7 @@ namespace EldeVio
 		{
 			using (Stream stream = GetResourceStream(filename))
 			{
-				byte[]bytesFromStream = new byte[stream.Length];
+				byte[] bytesFromStream = new byte[stream.Length];
 				stream.Read(bytesFromStream, 0, bytesFromStream.Length);
 
 				string physicalFilename = Path.Combine(_tempDirectoryPath, filename);

@@ -48,7 +48,7 @@ namespace EldeVio
 				ConsoleHelper.SupportWritingToConsole();
 				AppLog.WriteLine("Starting in command line mode");
 
-				 new ArgumentProcessor(args).Process();
+				new ArgumentProcessor(args).Process();
 			}
 			else
 			{
