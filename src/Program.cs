@@ -3,7 +3,6 @@ using System;
 using System.Windows;
 using Altatec.SDS.Client.Installation.UI.CommandLine;
 using Altatec.SDS.Applications.Common.ConsoleMode;
-using Altatec.SDS.Client.Installation.UI;
 using Altatec.SDS.Applications.Common.Exceptions;
 using SDSFolders=Altatec.SDS.Common.SDSFolderLocator;
 namespace EldeVio
